@@ -29,7 +29,7 @@ namespace Downloader.Tests
         }
 
         [Fact]
-        public void NonNumericPinWritesNoLineAndNoError()
+        public void NonNumericPinWritesNoLineAndLogsItsError()
         {
             string strFolder = NewGLogFolder();
             string strErrors = ClsGlobalTests.ReadLog("POSTAPI", "MainError");
@@ -37,7 +37,7 @@ namespace Downloader.Tests
             ClsLogDataUpdate.LogDataUpdate("A42", "", "", "2026-12-13 10:58:00", "7");
 
             Assert.Empty(Directory.GetFiles(strFolder));
-            Assert.Equal(strErrors, ClsGlobalTests.ReadLog("POSTAPI", "MainError"));
+            Assert.Contains("FormatException", ClsGlobalTests.ReadLog("POSTAPI", "MainError").Substring(strErrors.Length));
         }
 
         [Fact]
