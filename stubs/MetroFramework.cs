@@ -1,5 +1,5 @@
 // Stand-in for the MetroFramework (MetroModernUI) WinForms library, which no registry here serves.
-// src/CLsGlobal.cs imports MetroFramework.Forms and uses none of its members, so the namespace
+// src/ClsGlobal.cs imports MetroFramework.Forms and uses none of its members, so the namespace
 // alone is declared.
 namespace MetroFramework.Forms
 {
